@@ -61,8 +61,8 @@ namespace Rss.Shared
           if (processedOffsetHoursOK)
           {
             // Example: "2004-05-06T10:20:30-05:00" gives "2004-05-06T10:20:30" for parsing and
-            // "-05:00" here. A leading '+' is dropped below, and the offset string is not used in
-            // the parse.
+            // "-05:00" here. A leading '+' is dropped below, and the offset is applied after the
+            // parse.
             int startToken = pubDateElement.LastIndexOfAny(delims);
             int length = pubDateElement.Length - startToken;
 
@@ -83,7 +83,7 @@ namespace Rss.Shared
             pubDateElement = addSeconds(pubDateElement);
 
 
-          timeStampDateTime = pubDateElement.Substring(0, pubDateElement.IndexOf('Z'));
+          timeStampDateTime = pubDateElement.Substring(0, pubDateElement.IndexOf('Z') + 1);
 
 
           // No need to calculate hours and minutes
@@ -96,9 +96,12 @@ namespace Rss.Shared
         }
 
 
-        // Parsing uses the current culture, and a zone suffix is never passed in from the two ISO
-        // branches.
-        pubDate = System.DateTime.Parse(timeStampDateTime);
+        // Feed dates use English names and the Gregorian calendar, so parsing uses the invariant
+        // culture; a zoned time is converted to local time.
+        pubDate = System.DateTime.Parse(timeStampDateTime, System.Globalization.CultureInfo.InvariantCulture);
+
+        if (timeStampOffsetHours.Length > 0)
+          pubDate = new System.DateTimeOffset(pubDate, TimeSpan.Parse(timeStampOffsetHours)).LocalDateTime;
       }
       catch (System.FormatException)
       {

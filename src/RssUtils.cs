@@ -43,10 +43,9 @@ namespace Rss.Shared
     /// <param name="theDate">Date as a string passed in ISO 8601</param>
     public static bool IsIso8601Date(string theDate)
     {
-      // The pattern is anchored only at the end, so a match may begin anywhere in the string. Each
-      // part after the year is optional, and a 'Z' or a "+hh:mm"/"-hh:mm" suffix is allowed only
-      // after a time.
-      string pattern = "\\d\\d\\d\\d(-\\d\\d(-\\d\\d(T\\d\\d:\\d\\d(:\\d\\d(\\.\\d*)?)?(Z|([+-]\\d\\d:\\d\\d))?)?)?)?$";
+      // The pattern is anchored at both ends, so the whole string must match. Each part after the
+      // year is optional, and a 'Z' or a "+hh:mm"/"-hh:mm" suffix is allowed only after a time.
+      string pattern = "^\\d\\d\\d\\d(-\\d\\d(-\\d\\d(T\\d\\d:\\d\\d(:\\d\\d(\\.\\d*)?)?(Z|([+-]\\d\\d:\\d\\d))?)?)?)?$";
 
       // IgnoreCase lets a lower-case 't' or 'z' count as the time designator.
       Regex rgx = new Regex(pattern, RegexOptions.IgnoreCase);
