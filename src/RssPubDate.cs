@@ -126,10 +126,10 @@ namespace Rss.Shared
     /// </summary>
     private static bool hasSeconds(string datetime)
     {
-      string[] q = datetime.Split(':');
+      string[] timeParts = datetime.Split(':');
 
       // Two colons mean hour, minute and second are all present.
-      if (q.Length > 2)
+      if (timeParts.Length > 2)
         return true;
       else
         return false;
