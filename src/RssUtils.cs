@@ -99,8 +99,7 @@ namespace Rss.Shared
     {
       // True for every string that is not ISO 8601 with a zone, including strings that are not ISO
       // 8601 at all.
-      bool val = IsIso8601DateTZ(theDate);
-      return !val;
+      return !IsIso8601DateTZ(theDate);
     }
   } // class RssUtils
 }
